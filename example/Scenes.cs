@@ -201,7 +201,7 @@ public static partial class Program
         computer.Rast = rast.gameObject;
         player2.AddComponent<CharacterController>().size = new Vector3(1, 2, 1);
         var near = player2.AddComponent<BoxCollider>();
-        near.size = new Vector3(8, 2, 8);
+        near.size = new Vector3(5, 2, 5);
         near.isTrigger = true;
         player2.AddComponent<AudioSource>();
         Obj("BallEmpty2", player2, 0, 0.5f, 1);
@@ -214,7 +214,7 @@ public static partial class Program
         script.GoalSound = new AudioClip("Goal");
         script.BallShadow = Obj("BallShadow", null, 0, 0.05f, 0);
         var body = ball.AddComponent<Rigidbody>();
-        body.drag = 0.5f;
+        body.drag = 0.3f;
         ball.AddComponent<BoxCollider>();
         ball.AddComponent<AudioSource>();
         Obj("Smoke", ball).AddComponent<ParticleSystem>();
