@@ -5,7 +5,6 @@ using Xunit;
 
 public class MatchTests
 {
-    const string TourSetup = Play.Intro + Play.MatchTime1 + "click Tournament\nwait 2\nclick TourNext\nwait 2\nclick TournamentStart\nwait 5\n";
     // At kickoff player 1 runs at the ball and tackles as the computer reaches it: the computer falls and the ball is player 1's.
     const string Tackle = "stick -1 0\nwait 3.8\nhold Shoot\nwait 1.1\n";
 
@@ -46,7 +45,7 @@ public class MatchTests
     }
 
     [Fact]
-    public void Player1DribblesAndAChargedShotScoresForTeam1()
+    public void Player1DribblesTheBallAndHisShotScoresForTeam1()
     {
         var output = Play.Run(Play.Exhibition + Tackle + "where Ball\nrelease Shoot\nwait 4\nshow\nprefs");
         Assert.Contains("parent RLD-P(Clone)", output.After("where Ball"));
