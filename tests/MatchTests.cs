@@ -62,7 +62,7 @@ public class MatchTests
         int frames = 0;
         IEnumerable<string> Commands()
         {
-            foreach (var line in (Play.Exhibition + "wait 4.5").Split('\n')) yield return line;
+            foreach (var line in Play.Lines(Play.Exhibition + "wait 4.5")) yield return line;
             Assert.Equal(Control.Player2Character.transform, At("Ball").parent);
             for (int i = 0; i < 300 && !Get<Ball>("Ball").Team2Goal; i++) yield return "wait 0.1";
             for (; frames < 200 && Get<Ball>("Ball").Team2Goal; frames++) yield return "wait 0.02";
@@ -83,7 +83,7 @@ public class MatchTests
         bool fell = false;
         IEnumerable<string> Commands()
         {
-            foreach (var line in (Play.Exhibition + Tackle + "stick 0 0").Split('\n')) yield return line;
+            foreach (var line in Play.Lines(Play.Exhibition + Tackle + "stick 0 0")) yield return line;
             for (int i = 0; i < 40 && !fell; i++, fell = Get<PlayerController>("Player1").YereDus) yield return "wait 0.1";
             yield return "wait 0.5";
         }
@@ -99,7 +99,7 @@ public class MatchTests
         float z = 0;
         IEnumerable<string> Commands()
         {
-            foreach (var line in (Play.Exhibition + "wait 0.5").Split('\n')) yield return line;
+            foreach (var line in Play.Lines(Play.Exhibition + "wait 0.5")) yield return line;
             computer = Get<Player2Controller>("Player2");
             for (int i = 0; i < 300 && computer.RastgeleNokta1.x > At("Player2").position.x - 5; i++)
             {
@@ -120,7 +120,7 @@ public class MatchTests
         var z = new List<float>();
         IEnumerable<string> Commands()
         {
-            foreach (var line in (Play.Intro + "click Exhibition Match\nwait 2\nclick ExNext\nwait 2\nclick MatchStart\nwait 1.6").Split('\n')) yield return line;
+            foreach (var line in Play.Lines(Play.Intro + "click Exhibition Match\nwait 2\nclick ExNext\nwait 2\nclick MatchStart\nwait 1.6")) yield return line;
             At("Ball").position = new Vector3(0, 0.5f, 6);
             yield return "wait 2";
             z.AddRange(new[] { At("Keeper1").position.z, At("Keeper2").position.z });
@@ -168,7 +168,7 @@ public class MatchTests
         var stopped = Vector3.one;
         IEnumerable<string> Commands()
         {
-            foreach (var line in (Play.Intro + "click Exhibition Match\nwait 2\nclick ExNext\nwait 2\nclick MatchStart\nwait 2.0").Split('\n')) yield return line;
+            foreach (var line in Play.Lines(Play.Intro + "click Exhibition Match\nwait 2\nclick ExNext\nwait 2\nclick MatchStart\nwait 2.0")) yield return line;
             var body = Get<Rigidbody>("Ball");
             At("Ball").position = new Vector3(-20, 0.5f, 0);
             yield return "wait 0.1";
@@ -192,7 +192,7 @@ public class MatchTests
         var states = new List<bool>();
         IEnumerable<string> Commands()
         {
-            foreach (var line in (Play.Exhibition + "stick -1 0\nwait 3.8\ntap Shoot").Split('\n')) yield return line;
+            foreach (var line in Play.Lines(Play.Exhibition + "stick -1 0\nwait 3.8\ntap Shoot")) yield return line;
             var player = Get<PlayerController>("Player1");
             var computer = Get<Player2Controller>("Player2");
             int onset = 0;
@@ -221,7 +221,7 @@ public class MatchTests
         var charge = new List<float>();
         IEnumerable<string> Commands()
         {
-            foreach (var line in (Play.Exhibition + "stick -1 0\nwait 3.8\ntap Shoot\nwait 1.1\nhold Shoot\nwait 0.1").Split('\n')) yield return line;
+            foreach (var line in Play.Lines(Play.Exhibition + "stick -1 0\nwait 3.8\ntap Shoot\nwait 1.1\nhold Shoot\nwait 0.1")) yield return line;
             charge.Add(Get<PlayerController>("Player1").ShootTime);
             yield return "wait 2";
             charge.Add(Get<PlayerController>("Player1").ShootTime);

@@ -105,7 +105,7 @@ public class MenuTests
     [Fact]
     public void StatsScreenShowsTheSavedCounters()
     {
-        var output = Play.Run(Play.Exhibition.Split('\n').Concat(Play.Player1(20)).Concat(new[] { "tap Pause", "click HomeButton", "wait 2", "click Stats", "wait 2.0", "show", "prefs" }));
+        var output = Play.Run(Play.Lines(Play.Exhibition).Concat(Play.Player1(20)).Concat(new[] { "tap Pause", "click HomeButton", "wait 2", "click Stats", "wait 2.0", "show", "prefs" }));
         var prefs = output.After("prefs");
         Assert.Contains("MatchPlayed=1", prefs);
         var shown = output.Shown("wait 2.0");

@@ -7,8 +7,6 @@ public class PauseAndTournamentTests
 {
     const string Tournament = Play.Intro + Play.MatchTime1 + "click Tournament\nwait 2\nclick TourNext\nwait 2\nclick TournamentStart\nwait 5\n";
 
-    static IEnumerable<string> Lines(string commands) => commands.Split('\n');
-
     [Fact]
     public void PauseStopsTheClockAndResumeGoesOnFromThere()
     {
@@ -40,11 +38,11 @@ public class PauseAndTournamentTests
         var stadiums = new List<string>();
         IEnumerable<string> Commands()
         {
-            foreach (var line in Lines(Tournament)) yield return line;
+            foreach (var line in Play.Lines(Tournament)) yield return line;
             for (int round = 1; round <= 3; round++)
             {
                 stadiums.Add(PlayerLoop.Objects.Single(o => o.name.StartsWith("Stadium") && o.name.EndsWith("(Clone)")).name);
-                foreach (var line in Play.Player1(62).Concat(Lines("show\nclick NextTourButton\nwait 2\nshow\nclick TournamentStart\nwait 5"))) yield return line;
+                foreach (var line in Play.Player1(62).Concat(Play.Lines("show\nclick NextTourButton\nwait 2\nshow\nclick TournamentStart\nwait 5"))) yield return line;
             }
         }
         var output = Play.Run(Commands());
@@ -62,9 +60,9 @@ public class PauseAndTournamentTests
         var teams = new List<int>();
         IEnumerable<string> Commands()
         {
-            foreach (var line in Lines(Tournament)) yield return line;
+            foreach (var line in Play.Lines(Tournament)) yield return line;
             teams.Add(PlayerPrefs.GetInt("TourTeam2"));
-            foreach (var line in Play.Player1(62).Concat(Lines("click NextTourButton\nwait 2\nwhere Player1P\nwhere Player2P\nwhere Player2G"))) yield return line;
+            foreach (var line in Play.Player1(62).Concat(Play.Lines("click NextTourButton\nwait 2\nwhere Player1P\nwhere Player2P\nwhere Player2G"))) yield return line;
             teams.Add(PlayerPrefs.GetInt("Team2"));
         }
         var output = Play.Run(Commands());

@@ -14,7 +14,9 @@ static class Play
     public const string Exhibition = Intro + MatchTime1 + "click Exhibition Match\nwait 2\nswipe Team2 1\nclick ExNext\nwait 2\nclick MatchStart\nwait 5\n";
 
     /// <summary>Runs the example with these typed commands, as a user would, and returns what it printed.</summary>
-    public static string Run(string commands, int seed = 1) => Run(commands.Split('\n'), seed);
+    public static string Run(string commands, int seed = 1) => Run(Lines(commands), seed);
+
+    public static IEnumerable<string> Lines(string commands) => commands.Split('\n');
 
     /// <summary>The same, with commands that are typed one at a time, each after the one before has run.</summary>
     public static string Run(IEnumerable<string> commands, int seed = 1)
