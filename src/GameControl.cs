@@ -306,21 +306,19 @@ public class GameControl : MonoBehaviour
             }
         }
 
-        // In tournament mode the stored Team2 is moved on to the next opponent before this match
-        // is played, so the next scene load brings the next team. GroupLead becomes 1, 2 or 3 for
-        // the match number.
+        // In tournament mode the stored Team2 is this match's opponent, and GroupLead becomes 1, 2
+        // or 3 for the match number. Team2 moves on to the next opponent only when the match is
+        // won, so a restart plays the same opponent again.
         if (ExorTour == 1)
         {
             if (PlayerPrefs.GetInt("Team2") == TourTeam2)//In the first game, the opponent's team2 is a tour team
             {
-                PlayerPrefs.SetInt("Team2", TourTeam3);//The team we will face next match Team 3
                 PlayerPrefs.SetInt("GroupLead", 1);// Number of matches played
                 Instantiate(Resources.Load("Stadium1"));
 
             }
             else if (PlayerPrefs.GetInt("Team2") == TourTeam3)//Team2 is the third team of the Tour in the second game
             {
-                PlayerPrefs.SetInt("Team2", TourTeam4);
                 PlayerPrefs.SetInt("GroupLead", 2);
                 Instantiate(Resources.Load("Stadium1"));
 
@@ -460,12 +458,12 @@ public class GameControl : MonoBehaviour
             }
 
             TimerControl = false;//Match timer stops
-            // The clock counts down in seconds. At zero it goes back to 59 and takes a minute off,
-            // so 2:00 runs through 1:59.
+            // The clock counts down in seconds. Below zero it adds 60 and takes a minute off, so
+            // 2:00 runs through 1:59.
             seconds -= Time.deltaTime;//Every second decrease  - the number
             if (seconds < 0)
             {
-                seconds = 59;
+                seconds += 60;
                 minutes = minutes - 1;
             }
 
@@ -515,6 +513,7 @@ public class GameControl : MonoBehaviour
                         TouchControl.SetActive(false);
                         Timer.gameObject.SetActive(false);
                         TourWinMenu.SetActive(true);
+                        PlayerPrefs.SetInt("Team2", PlayerPrefs.GetInt("GroupLead") == 1 ? TourTeam3 : TourTeam4);//The team we will face next match
                         seconds = 0;
                         minutes = 0;
                         }
@@ -542,8 +541,8 @@ public class GameControl : MonoBehaviour
         Player1toBallDistance = Vector3.Distance(Player1.transform.position, Ball.transform.position);
         Player2toBallDistance = Vector3.Distance(Player2.transform.position, Ball.transform.position);
 
-        // The clock is shown as two-digit minutes and seconds, for example 01:07.
-        Timer.text = minutes.ToString("00") + ":" + seconds.ToString("00");
+        // The clock is shown as two-digit minutes and whole seconds, for example 01:07.
+        Timer.text = minutes.ToString("00") + ":" + Mathf.Floor(seconds).ToString("00");
     }
 
 

@@ -57,10 +57,9 @@ public class Scoreboard : MonoBehaviour
         if (MatchContinues == true)
         {
             seconds -= Time.deltaTime;
-            // Rolling over to 59 rather than 60 loses about one second per minute.
             if (seconds < 0f)
             {
-                seconds = 59;
+                seconds += 60;
                 minutes--;
             }
 
@@ -83,6 +82,6 @@ public class Scoreboard : MonoBehaviour
         
         
 
-                Timer.text = minutes.ToString("00") + ":" + seconds.ToString("00");
+                Timer.text = minutes.ToString("00") + ":" + Mathf.Floor(seconds).ToString("00");
     }
 }

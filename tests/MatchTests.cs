@@ -149,7 +149,7 @@ public class MatchTests
         Assert.Contains("text BoardTeam1Name: RLD\n", output.Shown("wait 3.0"));
         Assert.Contains("text BoardTeam2Name: FBK\n", output.Shown("wait 3.0"));
         Assert.Contains("text BoardTimer: 01:58\n", output.Shown("wait 3.0"));
-        Assert.Contains("text BoardTimer: 00:57\n", output.Shown("wait 60"));
+        Assert.Contains("text BoardTimer: 00:58\n", output.Shown("wait 60"));
     }
 
     [Fact]
@@ -157,7 +157,7 @@ public class MatchTests
     {
         var output = Play.Run(Play.Intro + "click Settings\nwait 2\nclick Mt2\nclick Mt3\nclick Mt4\nclick SettingsBack\nwait 2\n"
             + "click Exhibition Match\nwait 2\nclick ExNext\nwait 2\nclick MatchStart\nwait 2.0\nshow\nwait 20\nshow");
-        Assert.Contains("text BoardTimer: 00:12\n", output.Shown("wait 2.0"));
+        Assert.Contains("text BoardTimer: 00:11\n", output.Shown("wait 2.0"));
         Assert.Contains("text BoardTimer: 00:00\n", output.Shown("wait 20"));
     }
 

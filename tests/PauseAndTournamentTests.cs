@@ -55,13 +55,13 @@ public class PauseAndTournamentTests
     }
 
     [Fact]
-    public void TournamentOpponentsComeInTheirOrderWithTheTeamsShownBetweenRounds()
+    public void TournamentOpponentsComeInTheirOrderAfterARestartWithTheTeamsShownBetweenRounds()
     {
         var teams = new List<int>();
         IEnumerable<string> Commands()
         {
-            foreach (var line in Play.Lines(Tournament)) yield return line;
-            teams.Add(PlayerPrefs.GetInt("TourTeam2"));
+            foreach (var line in Play.Lines(Tournament + "tap Pause\nclick RestartButton\nwait 5")) yield return line;
+            teams.Add(PlayerPrefs.GetInt("Team2"));
             foreach (var line in Play.Player1(62).Concat(Play.Lines("click NextTourButton\nwait 2\nwhere Player1P\nwhere Player2P\nwhere Player2G"))) yield return line;
             teams.Add(PlayerPrefs.GetInt("Team2"));
         }

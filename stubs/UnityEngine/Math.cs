@@ -147,6 +147,7 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static float Abs(float f) => System.MathF.Abs(f);
+        public static float Floor(float f) => System.MathF.Floor(f);
         public static float Sqrt(float f) => System.MathF.Sqrt(f);
         public static float Sin(float f) => System.MathF.Sin(f);
         public static float Cos(float f) => System.MathF.Cos(f);
