@@ -32,7 +32,7 @@ public class Player2Controller : MonoBehaviour
 	//Random Nokta Ayarlanacak
 	public bool TopaKos,Kayma,RastgeleNoktaOlustur,ToplaNoktayaKos,ToplaGeriKos,NoktadanSutAt,ShootTrigger,YereDus;
 	public GameObject Rast;
-	//Gol olunduÄŸunda gol Ã§izgisine gidecek player
+	//Gol olunduğunda gol çizgisine gidecek player
 	private bool Player1Goal,Player2Goal;
 	//Player Kaydi
 	public float KaymaTimer;
@@ -82,21 +82,21 @@ public class Player2Controller : MonoBehaviour
 		//Oyun Eğer Devam Ediyor İse Aşağıdaki Kodlar Çalışacak
 		if(GameObject.Find("GameControl").GetComponent<GameControl>().MatchStart == true)
 		{
-			//Haraket etmemesini saÄŸlÄ±yacak
+			//Haraket etmemesini sağlıyacak
 			BallPoz = new Vector3(Ball.transform.position.x,0,Ball.transform.position.z);
 			//Mesafeler------------
 			Player2toBallDistance = Vector3.Distance(Player2Character.transform.position,Ball.transform.position);
 			Player1toPlayer2Distance = Vector3.Distance(Player1Character.transform.position,Player2Character.transform.position);
 			//----------------------
 		
-			//TopA Sahip Olan KiÅŸi Bulunuyor
+			//TopA Sahip Olan Kişi Bulunuyor
 			if(Ball.transform.parent == Player1Character.transform)
 			{
 				if(YereDus == false && Player1Character.GetComponentInParent<PlayerController>().tackleif == false )
 				{
-					//Player1'Ä Ã‡ok YaklaÅŸÄ±nca Kayacak
+					//Player1'Ä Çok Yaklaşınca Kayacak
 					TopaKos = true;
-					//Kayma Player1'in YakinlÄ±gÄ±na GÃ¶re AyarlanÄ±cak
+					//Kayma Player1'in Yakinlıgına Göre Ayarlanıcak
 					if(Player1toPlayer2Distance < 2)
 					{
 						Kayma = true;
@@ -105,20 +105,20 @@ public class Player2Controller : MonoBehaviour
 			}
 			else if(Ball.transform.parent == Player2Character.transform)
 			{
-				//Toptan UzaklaÅŸÄ±yor... ToplaNoktayaKos True olacak ve rastgele bir noktaya koÅŸacak
+				//Toptan Uzaklaşıyor... ToplaNoktayaKos True olacak ve rastgele bir noktaya koşacak
 				TopaKos = false;
 				ToplaNoktayaKos = true;
 				ToplaGeriKos = false;
-				//Rastgele Noktaya ToplaNoktayaKos True Ä°se
+				//Rastgele Noktaya ToplaNoktayaKos True İse
 				if(ShootTrigger == true)
 				{
 					ToplaNoktayaKos = false;
-					//Rastgele bir noktaya atÄ±yor
+					//Rastgele bir noktaya atıyor
 					Quaternion rot = Quaternion.LookRotation(RastgeleNokta2 - Player2Character.transform.position);
 					Player2Character.transform.rotation = Quaternion.Slerp(Player2Character.transform.rotation, rot,20*Time.deltaTime);
-					//Sutu AtÄ±yor
+					//Sutu Atıyor
 					Player2Animator.SetBool("Shoott",true);
-					//NoktadanÅŸut At True Olunca HaraketideDurduracak
+					//Noktadanşut At True Olunca HaraketideDurduracak
 					NoktadanSutAt = true;
 				}
 			}
@@ -126,9 +126,9 @@ public class Player2Controller : MonoBehaviour
 			{
 				if(YereDus == false && Player2Goal == false && Player1Goal == false)
 				{
-					//Topu kazandÄ±rmak iÃ§in " " bir uzaklÄ±k gerekiyor bunu ball ile mesafesini kontrol eederken aldÄ±k
+					//Topu kazandırmak için " " bir uzaklık gerekiyor bunu ball ile mesafesini kontrol eederken aldık
 					TopaKos = true;
-					//Eger Mesafe ayarlanan mesafeden az ise topun parenti player2 olacak ve tuttuÄŸu transform a konacak
+					//Eger Mesafe ayarlanan mesafeden az ise topun parenti player2 olacak ve tuttuğu transform a konacak
 					if(Player2toBallDistance < 1.35f)
 					{
 						Ball.transform.parent = Player2Character.transform;
@@ -138,7 +138,7 @@ public class Player2Controller : MonoBehaviour
 					
 				}
 			}
-			//GOL olur ise golcÃ¼yÃ¼ kendi alanÄ±na sokuyor
+			//GOL olur ise golcüyü kendi alanına sokuyor
 			if(Player1Goal == true)
 			{
 				Player2Animator.SetFloat("PlayerSpeed",0);
@@ -167,9 +167,9 @@ public class Player2Controller : MonoBehaviour
 				// This stops new points being drawn, so the dribble target stays fixed while the
 				// ball is carried.
 				RastgeleNoktaOlustur = false;
-				//Rastgele Noktaya ToplaNoktayaKos True Ä°se
+				//Rastgele Noktaya ToplaNoktayaKos True İse
 				Rast.transform.position = new Vector3(RastgeleNokta1.x,-2,RastgeleNokta1.z);
-				//Bu Noktaya KoÅŸuyor
+				//Bu Noktaya Koşuyor
 				Ball.transform.Rotate(Player2Character.transform.position.x,Player2Character.transform.position.y,10);
 
 				Vector3 speedVector3 = RastgeleNokta1 - transform.position;
@@ -177,7 +177,7 @@ public class Player2Controller : MonoBehaviour
 				movement = speedVector3.normalized * PlayerSpeed * Time.deltaTime;
 				movement.y -= gravity*Time.deltaTime;
 				GetComponent<CharacterController>().Move(movement);
-				//DÃ¶nÃ¼yor
+				//Dönüyor
 				Quaternion rot = Quaternion.LookRotation(RastgeleNokta1 - Player2Character.transform.position);
 				// Zeroing x and z keeps the turn mostly upright, but the quaternion is left
 				// unnormalized.
@@ -186,12 +186,12 @@ public class Player2Controller : MonoBehaviour
 				Player2Character.transform.localRotation = Quaternion.Slerp(Player2Character.transform.localRotation, rot,12*Time.deltaTime);
 
 			}
-			//Noktadan AÅŸut----------------------
+			//Noktadan Aşut----------------------
 			if(NoktadanSutAt == true)
 			{
 				//Timer Cal..
 				SutTimer -= Time.deltaTime;
-				//EÄŸer Timer SÄ±fÄ±rÄ±n altÄ±na inmiÅŸ ise topa VURUR SERBESTÃ‡E YALAÅžÄ±RSIN ARTIK HOÅžÃ‡AKAL 
+				//Eğer Timer Sıfırın altına inmiş ise topa VURUR SERBESTÇE YALAŞıRSIN ARTIK HOŞÇAKAL 
 				if(SutTimer < 0)
 				{
 					Asorc.PlayOneShot(Kick);
@@ -225,7 +225,7 @@ public class Player2Controller : MonoBehaviour
 						Ball.transform.position = GameObject.Find("GameControl").GetComponent<GameControl>().BallEmpty2.transform.position;
 						Ball.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 					}
-					//Timer 0'a Inince KaymayÄ± Bitiriyor
+					//Timer 0'a Inince Kaymayı Bitiriyor
 					if(KaymaTimer < 0)
 					{
 						KaymaTimer = 1;
@@ -234,34 +234,34 @@ public class Player2Controller : MonoBehaviour
 					}
 				}
 			}
-			//KOÅžMA-----------------------------
-			//Player Topu GÃ¶rdÃ¼ÄŸÃ¼ gibi koÅŸmaya baÅŸlÄ±yacak
+			//KOŞMA-----------------------------
+			//Player Topu Gördüğü gibi koşmaya başlıyacak
 			if(TopaKos == true)
 			{
 				Player2Character.GetComponent<Animator>().SetBool("Goal",false);
 				Player2Character.GetComponent<Animator>().SetBool("Defeat",false);
 				Player2Animator.SetFloat("PlayerSpeed",1);
-				//Nokta Oluyutur False - Rastgele Nokta KoÅŸma Baslatilacak EÄŸer TopaKos Olursa
+				//Nokta Oluyutur False - Rastgele Nokta Koşma Baslatilacak Eğer TopaKos Olursa
 				RastgeleNoktaOlustur = true;
 
 				Vector3 speedVector3 = BallPoz - transform.position;
 				speedVector3.y = 0;
 				movement = speedVector3.normalized * PlayerSpeed * Time.deltaTime;
 				movement.y -= gravity*Time.deltaTime;
-				//Top ile arasinda fark varsa topa koÅŸarak gideacak
+				//Top ile arasinda fark varsa topa koşarak gideacak
 				if(movement.magnitude > speedVector3.magnitude)
 				{
 					movement = speedVector3;
 				}
 				GetComponent<CharacterController>().Move(movement);
-				//DÃ¶nÃ¼yor
+				//Dönüyor
 				Quaternion rot = Quaternion.LookRotation(BallPoz - Player2Character.transform.position);
 				rot.x=0;
 				rot.z=0;
 				Player2Character.transform.localRotation = Quaternion.Slerp(Player2Character.transform.localRotation, rot,12*Time.deltaTime);
 				
 			}
-			//DÃ¼ÅŸme-----------------------
+			//Düşme-----------------------
 			if(YereDus == true)
 			{
 				movement = Vector3.zero;
@@ -303,7 +303,7 @@ public class Player2Controller : MonoBehaviour
 			// using last frame's distance.
 			if(Ball.transform.parent == Player2Character.transform && PlayerEnter == false && Player1toPlayer2Distance < 4.5f)
 			{
-				//KarÅŸÄ± Tarafa KoÅŸturuyor Oyuncuyuda --- Kayar
+				//Karşı Tarafa Koşturuyor Oyuncuyuda --- Kayar
 				PlayerEnter = true;
 				// The runner is sent to the opposite side of the pitch in z.
 				if(transform.position.z>0)
@@ -319,7 +319,7 @@ public class Player2Controller : MonoBehaviour
 	}
 	void OnTriggerStay(Collider col)
 	{
-		//ÅžuuuutTriggerÄ±
+		//ŞuuuutTriggerı
 		if(col.GetComponent<Collider>().tag == "RandomGameObject")
 		{
             if(Ball.transform.parent == Player2Character.transform)
