@@ -36,7 +36,7 @@ public class GameControl : MonoBehaviour
     public Transform BallEmpty1;////Player 1 ball distance control
     public Transform BallEmpty2;//Player 2 ball distance control
     public Transform Selected;//Selecting player
-    private Transform Maunt;//Camera movement middle
+    private Transform CameraTarget;//Point the camera moves toward
     public Transform[] CameraPoints;//Camera movement settings
 
     //-----------------Aim Control------------------//
@@ -341,7 +341,7 @@ public class GameControl : MonoBehaviour
         // Counts every scene start as a played match, including restarts.
         PlayerPrefs.SetInt("MatchPlayed", PlayerPrefs.GetInt("MatchPlayed") + 1);
 
-        Maunt = CameraPoints[1];//At the beginning, the camera will change
+        CameraTarget = CameraPoints[1];//At the beginning, the camera will change
         MatchStart = false;//Match start to false
         // The 3 second countdown runs while TimerControl is on, and then the match starts.
         MatchTimer = 3;//Match timer
@@ -364,7 +364,7 @@ public class GameControl : MonoBehaviour
             {
                 if (RayCarpis.collider.name == "ResumeButton")// In RayCast RayCarpis.collider.name Resume button
                 {
-                    Maunt = CameraPoints[1];// Camera ready to play
+                    CameraTarget = CameraPoints[1];// Camera ready to play
                     // The time scale is reset to 1 so the timed scene loads below can count down
                     // after a pause.
                     Time.timeScale = 1;//Waiting Time 1
@@ -374,21 +374,21 @@ public class GameControl : MonoBehaviour
 
                 if (RayCarpis.collider.name == "RestartButton")//Restart Game
                 {
-                    Maunt = CameraPoints[4];
+                    CameraTarget = CameraPoints[4];
                     Time.timeScale = 1;
 
                 }
 
                 if (RayCarpis.collider.name == "HomeButton")//Go to Game Menu
                 {
-                    Maunt = CameraPoints[5];
+                    CameraTarget = CameraPoints[5];
                     Time.timeScale = 1;
 
                 }
 
                 if (RayCarpis.collider.name == "NextTourButton")//Go to Next Tour
                 {
-                    Maunt = CameraPoints[6];
+                    CameraTarget = CameraPoints[6];
                     Time.timeScale = 1;
 
                 }
@@ -397,7 +397,7 @@ public class GameControl : MonoBehaviour
 
         // The restart, home and next-tour buttons wait 1.5 seconds of MenuTimer so the camera can
         // move before the scene loads.
-        if (Maunt == CameraPoints[4])//In case of restarting the game
+        if (CameraTarget == CameraPoints[4])//In case of restarting the game
         {
             MenuTimer -= Time.deltaTime;
             if (MenuTimer < 0)
@@ -408,7 +408,7 @@ public class GameControl : MonoBehaviour
             }
         }
 
-        if (Maunt == CameraPoints[5])// Returning to the game menu
+        if (CameraTarget == CameraPoints[5])// Returning to the game menu
         {
             MenuTimer -= Time.deltaTime;
             if (MenuTimer < 0)
@@ -419,7 +419,7 @@ public class GameControl : MonoBehaviour
                 Application.LoadLevel(0);
             }
         }
-        if (Maunt == CameraPoints[6])
+        if (CameraTarget == CameraPoints[6])
         {
             MenuTimer -= Time.deltaTime;
             if (MenuTimer < 0)
@@ -452,7 +452,7 @@ public class GameControl : MonoBehaviour
 
             // Touch controls are turned on again only while the match is playing and no scene load
             // is waiting.
-            if (Time.timeScale == 1 && Maunt != CameraPoints[4] && Maunt != CameraPoints[5])//Match playing condition
+            if (Time.timeScale == 1 && CameraTarget != CameraPoints[4] && CameraTarget != CameraPoints[5])//Match playing condition
             {
                 TouchControl.SetActive(true);//Touch control is active
             }
@@ -474,7 +474,7 @@ public class GameControl : MonoBehaviour
                 if (ExorTour == 0) // If tournament mode is not
                 {
                     MatchStart = false;
-                    Maunt = CameraPoints[3];
+                    CameraTarget = CameraPoints[3];
                     TouchControl.SetActive(false);
                     Timer.gameObject.SetActive(false);
                     EndMenu.SetActive(true); // Match Ended
@@ -500,7 +500,7 @@ public class GameControl : MonoBehaviour
                             Timer.gameObject.SetActive(false);
                             MatchStart = false;
                             ScoreboardTextMenu.SetActive(false);
-                            Maunt = CameraPoints[3];
+                            CameraTarget = CameraPoints[3];
                             TouchControl.SetActive(false);
                             Timer.gameObject.SetActive(false);
                             TourCupWinMenu.SetActive(true);
@@ -509,7 +509,7 @@ public class GameControl : MonoBehaviour
                         }
                         else { 
                         MatchStart = false;
-                        Maunt = CameraPoints[3];
+                        CameraTarget = CameraPoints[3];
                         TouchControl.SetActive(false);
                         Timer.gameObject.SetActive(false);
                         TourWinMenu.SetActive(true);
@@ -521,7 +521,7 @@ public class GameControl : MonoBehaviour
                     if (Team1Score < Team2Score)//If you don't win
                     {
                         MatchStart = false;
-                        Maunt = CameraPoints[3];
+                        CameraTarget = CameraPoints[3];
                         TouchControl.SetActive(false);
                         Timer.gameObject.SetActive(false);
                         TourLoseMenu.SetActive(true);
@@ -532,9 +532,9 @@ public class GameControl : MonoBehaviour
             }
         }
 
-        //Mounthtme Mounth + Camera Control in positions
-        MainCamera.transform.position = Vector3.Lerp(MainCamera.transform.position, Maunt.position, 0.03f);
-        MainCamera.transform.rotation = Quaternion.Slerp(MainCamera.transform.rotation, Maunt.rotation, 0.03f);
+        //Camera moves toward CameraTarget
+        MainCamera.transform.position = Vector3.Lerp(MainCamera.transform.position, CameraTarget.position, 0.03f);
+        MainCamera.transform.rotation = Quaternion.Slerp(MainCamera.transform.rotation, CameraTarget.rotation, 0.03f);
 
         //Utilizing the distance between Characters
         Player1toPlayer2Distance = Vector3.Distance(Player1.transform.position, Player2.transform.position);
@@ -558,7 +558,7 @@ public class GameControl : MonoBehaviour
     {
         if (Time.timeScale == 1)
         {
-            Maunt = CameraPoints[3];
+            CameraTarget = CameraPoints[3];
             TouchControl.SetActive(false);
             Time.timeScale = 0;
             Timer.gameObject.SetActive(false);

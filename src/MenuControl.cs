@@ -11,10 +11,10 @@ public class MenuControl : MonoBehaviour {
 	StadiumSelectMenu,StatsMenu,PureSoccerMenu, DalmezaEntertainmentMenu,TournamentMenu, TournamentStartMenu
 	,TournamentNextMenu;
 	/// <summary>
-	/// Maunt is the camera target; choosing certain points also starts a timed screen change in
-	/// Update.
+	/// The camera moves toward CameraTarget; choosing certain points also starts a timed screen
+	/// change in Update.
 	/// </summary>
-	private Transform Maunt;
+	private Transform CameraTarget;
 	private float CameraSpeed = 0.03f;
 	/// <summary>
 	/// Each timed step waits until Timer drops below zero, then resets it to 1.5 seconds for the
@@ -30,7 +30,7 @@ public class MenuControl : MonoBehaviour {
 		// before reaching language select.
 		if(PlayerPrefs.GetInt("GameMenu") == 0)
 		{
-			Maunt = CameraPoints[10];
+			CameraTarget = CameraPoints[10];
 			LanguageSelect.SetActive(false);
 			DalmezaEntertainmentMenu.SetActive(true);
 			MainMenu.SetActive(false);
@@ -43,7 +43,7 @@ public class MenuControl : MonoBehaviour {
 		{
 			// GameMenu is reset to 0 so the next menu load starts from the intro again.
 			PlayerPrefs.SetInt("GameMenu",0);
-			Maunt = CameraPoints[0];
+			CameraTarget = CameraPoints[0];
 			LanguageSelect.SetActive(false);
 			DalmezaEntertainmentMenu.SetActive(false);
 			MainMenu.SetActive(true);
@@ -69,7 +69,7 @@ public class MenuControl : MonoBehaviour {
 			PlayerPrefs.SetInt("GameMenu",0);
 			// The team list is rebuilt before the next tournament round screen is shown.
 			Team1.GetComponent<ScrollSnapRect>().TeamCreate();
-			Maunt = CameraPoints[17];
+			CameraTarget = CameraPoints[17];
 			LanguageSelect.SetActive(false);
 			TournamentNextMenu.SetActive(true);
 			DalmezaEntertainmentMenu.SetActive(false);
@@ -93,15 +93,15 @@ public class MenuControl : MonoBehaviour {
 	void Update () {
 		//All Update
 
-		MainCamera.transform.position = Vector3.Lerp(MainCamera.transform.position,Maunt.position,CameraSpeed);
-		MainCamera.transform.rotation = Quaternion.Slerp(MainCamera.transform.rotation,Maunt.rotation,CameraSpeed);
+		MainCamera.transform.position = Vector3.Lerp(MainCamera.transform.position,CameraTarget.position,CameraSpeed);
+		MainCamera.transform.rotation = Quaternion.Slerp(MainCamera.transform.rotation,CameraTarget.rotation,CameraSpeed);
 		//ExBack-------------------
-		if(Maunt == CameraPoints[5])
+		if(CameraTarget == CameraPoints[5])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[0];
+				CameraTarget = CameraPoints[0];
 				MainMenu.SetActive(true);
 				ExhibitionMenu.SetActive(false);
 				TournamentMenu.SetActive(false);
@@ -110,17 +110,17 @@ public class MenuControl : MonoBehaviour {
 			}
 		}
 		//SettingsBack
-		else if(Maunt == CameraPoints[10])
+		else if(CameraTarget == CameraPoints[10])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[11];
+				CameraTarget = CameraPoints[11];
 				Timer = 1.5f;
 			}
 		}
 		//Settings
-		else if(Maunt == CameraPoints[1])
+		else if(CameraTarget == CameraPoints[1])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
@@ -132,46 +132,46 @@ public class MenuControl : MonoBehaviour {
 			}
 		}
 		//SettingsBack2
-		else if(Maunt == CameraPoints[11])
+		else if(CameraTarget == CameraPoints[11])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
 				DalmezaEntertainmentMenu.SetActive(false);
 				PureSoccerMenu.SetActive(true);
-				Maunt = CameraPoints[12];
+				CameraTarget = CameraPoints[12];
 				Timer = 1.5f;
 			}
 		}
 		//SettingsBack3
-		else if(Maunt == CameraPoints[12])
+		else if(CameraTarget == CameraPoints[12])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[13];
+				CameraTarget = CameraPoints[13];
 				Timer = 1.5f;
 			}
 		}
 		//SettingsBack4
-		else if(Maunt == CameraPoints[13])
+		else if(CameraTarget == CameraPoints[13])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
 				PureSoccerMenu.SetActive(false);
 				LanguageSelect.SetActive(true);
-				Maunt = CameraPoints[0];
+				CameraTarget = CameraPoints[0];
 				Timer = 1.5f;
 			}
 		}
 		//MatchSettingsBack
-		else if(Maunt == CameraPoints[9])
+		else if(CameraTarget == CameraPoints[9])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[0];
+				CameraTarget = CameraPoints[0];
 				MainMenu.SetActive(false);
 				ExhibitionMenu.SetActive(true);
 				StadiumSelectMenu.SetActive(false);
@@ -185,12 +185,12 @@ public class MenuControl : MonoBehaviour {
 			}
 		}
 		//TournamentSettingsBack
-		else if(Maunt == CameraPoints[16])
+		else if(CameraTarget == CameraPoints[16])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[0];
+				CameraTarget = CameraPoints[0];
 				MainMenu.SetActive(false);
 				TournamentStartMenu.SetActive(false);
 				ExhibitionMenu.SetActive(false);
@@ -204,12 +204,12 @@ public class MenuControl : MonoBehaviour {
 			}
 		}
 		//ExNext
-		else if(Maunt == CameraPoints[6])
+		else if(CameraTarget == CameraPoints[6])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[7];
+				CameraTarget = CameraPoints[7];
 				ExhibitionMenu.SetActive(false);
 				StadiumSelectMenu.SetActive(true);
 				Timer = 1.5f;
@@ -219,12 +219,12 @@ public class MenuControl : MonoBehaviour {
 			}
 		}
 		//TourNext
-		else if(Maunt == CameraPoints[15])
+		else if(CameraTarget == CameraPoints[15])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[7];
+				CameraTarget = CameraPoints[7];
 				TournamentMenu.SetActive(false);
 				TournamentStartMenu.SetActive(true);
 				Timer = 1.5f;
@@ -232,7 +232,7 @@ public class MenuControl : MonoBehaviour {
 			}
 		}
 		//MatchStart
-		else if(Maunt == CameraPoints[8])
+		else if(CameraTarget == CameraPoints[8])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
@@ -243,7 +243,7 @@ public class MenuControl : MonoBehaviour {
 			}
 		}
 		//NextSettings
-		else if(Maunt == CameraPoints[18])
+		else if(CameraTarget == CameraPoints[18])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
@@ -255,24 +255,24 @@ public class MenuControl : MonoBehaviour {
 			}
 		}
 		//Exhibitions
-		else if(Maunt == CameraPoints[4])
+		else if(CameraTarget == CameraPoints[4])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[0];
+				CameraTarget = CameraPoints[0];
 				MainMenu.SetActive(false);
 				ExhibitionMenu.SetActive(true);
 				Timer = 1.5f;
 			}
 		}
 		//Tournament
-		else if(Maunt == CameraPoints[14])
+		else if(CameraTarget == CameraPoints[14])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[0];
+				CameraTarget = CameraPoints[0];
 				MainMenu.SetActive(false);
 				ExhibitionMenu.SetActive(false);
 				TournamentMenu.SetActive(true);
@@ -280,12 +280,12 @@ public class MenuControl : MonoBehaviour {
 			}
 		}
 		//Stats
-		else if(Maunt == CameraPoints[20])
+		else if(CameraTarget == CameraPoints[20])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[0];
+				CameraTarget = CameraPoints[0];
 				MainMenu.SetActive(false);
 				ExhibitionMenu.SetActive(false);
 				TournamentMenu.SetActive(false);
@@ -295,12 +295,12 @@ public class MenuControl : MonoBehaviour {
 		}
 
 		//CreditsBackButton
-		else if(Maunt == CameraPoints[3])
+		else if(CameraTarget == CameraPoints[3])
 		{
 			Timer -= Time.deltaTime;
 			if(Timer < 0)
 			{
-				Maunt = CameraPoints[0];
+				CameraTarget = CameraPoints[0];
 				Timer = 1.5f;
 				LanguageSelect.SetActive(false);
 				MainMenu.SetActive(true);
@@ -317,32 +317,32 @@ public class MenuControl : MonoBehaviour {
 			{
 				if(hit.collider.name == "English")
 				{
-					Maunt = CameraPoints[3];
+					CameraTarget = CameraPoints[3];
 					PlayerPrefs.SetString("Language","English");
 				}
 				if(hit.collider.name == "Turkce")
 				{
-					Maunt = CameraPoints[3];
+					CameraTarget = CameraPoints[3];
 					PlayerPrefs.SetString("Language","Turkce");
 				}
 				if(hit.collider.name == "Exhibition Match")
 				{
-					Maunt = CameraPoints[4];
+					CameraTarget = CameraPoints[4];
 					Timer = 1.5f;
 				}
 				if(hit.collider.name == "Stats")
 				{
-					Maunt = CameraPoints[20];
+					CameraTarget = CameraPoints[20];
 					Timer = 1.5f;
 				}
 				if(hit.collider.name == "Tournament")
 				{
-					Maunt = CameraPoints[14];
+					CameraTarget = CameraPoints[14];
 					Timer = 1.5f;
 				}
 				if(hit.collider.name == "Settings")
 				{
-					Maunt = CameraPoints[1];
+					CameraTarget = CameraPoints[1];
 					SettingsMenu.SetActive(true);
 					Timer = 1.5f;
 				}
@@ -356,35 +356,35 @@ public class MenuControl : MonoBehaviour {
 				}
 				if(hit.collider.name == "ExBack")
 				{
-					Maunt = CameraPoints[5];
+					CameraTarget = CameraPoints[5];
 				}
 				if(hit.collider.name == "MatchStart")
 				{
-					Maunt = CameraPoints[8];
+					CameraTarget = CameraPoints[8];
 					// The chosen stadium is stored before the match scene loads.
 					GameObject.Find("StadiumSelect").GetComponent<StadiumSelect>().StadiumSelected();
 				}
 				if(hit.collider.name == "TournamentStart")
 				{
-					Maunt = CameraPoints[8];
+					CameraTarget = CameraPoints[8];
 				}
 				if(hit.collider.name == "MatchBack")
 				{
-					Maunt = CameraPoints[9];
+					CameraTarget = CameraPoints[9];
 				}
 				if(hit.collider.name == "TournamentBack")
 				{
-					Maunt = CameraPoints[16];
+					CameraTarget = CameraPoints[16];
 				}
 				if(hit.collider.name == "ExNext")
 				{
-					Maunt = CameraPoints[6];
+					CameraTarget = CameraPoints[6];
 					Team1.GetComponent<ScrollSnapRect>().TeamSelected1();
 					Team2.GetComponent<ScrollSnapRect>().TeamSelected2();
 				}
 				if(hit.collider.name == "TourNext")
 				{
-					Maunt = CameraPoints[15];
+					CameraTarget = CameraPoints[15];
 					TourTeam1.GetComponent<ScrollSnapRect>().TeamSelected1();
 					TourTeam1.GetComponent<ScrollSnapRect>().Team2SelectTour();
 				}
@@ -412,18 +412,18 @@ public class MenuControl : MonoBehaviour {
 				}
 				if(hit.collider.name == "SettingsBack")
 				{
-					Maunt = CameraPoints[18];
+					CameraTarget = CameraPoints[18];
 					MainMenu.SetActive(true);
 					CreditsMenu.SetActive(false);
 				}
 				if(hit.collider.name == "CreditsBack")
 				{
-					Maunt = CameraPoints[1];
+					CameraTarget = CameraPoints[1];
 					SettingsMenu.SetActive(true);
 				}
 				if(hit.collider.name == "Credits")
 				{
-					Maunt = CameraPoints[0];
+					CameraTarget = CameraPoints[0];
 					MainMenu.SetActive(false);
 					ExhibitionMenu.SetActive(false);
 					CreditsMenu.SetActive(true);
