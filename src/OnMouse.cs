@@ -4,10 +4,10 @@ using UnityEngine;
 /// Doubles the z scale on hover and restores the scale saved in Start when the mouse leaves.
 /// </summary>
 public class OnMouse : MonoBehaviour {
-	private Vector3 StartTransform;
+	private Vector3 StartScale;
 	void Start () {
 
-	StartTransform = this.transform.localScale;
+	StartScale = this.transform.localScale;
 
 	}
 	void OnMouseEnter()
@@ -16,7 +16,7 @@ public class OnMouse : MonoBehaviour {
 	}
 	void OnMouseExit()
 	{
-		this.transform.localScale = StartTransform;
+		this.transform.localScale = StartScale;
 	}
 
 }

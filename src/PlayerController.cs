@@ -258,8 +258,6 @@ public class PlayerController : IPlayer
     {
         var movement = new Vector3(stickPos.x,0, stickPos.y);
 
-        var magnitude = distance;
-
         if (Player1Animator)
         {
             var rot = Camera.main.transform.rotation;
@@ -269,12 +267,12 @@ public class PlayerController : IPlayer
             rot.z = 0;
             transform.rotation = rot;
 
-            if (magnitude >= 0.1f)
+            if (distance >= 0.1f)
             {
-                Player1Animator.SetFloat("PlayerSpeed", magnitude);
+                Player1Animator.SetFloat("PlayerSpeed", distance);
                
                 //-----------KOŞMA VEKARŞIYA BAKMA-----------------/
-                     movement *= magnitude;
+                     movement *= distance;
                 float x = stickPos.x;
                 float y = stickPos.y;
                 float angle = Mathf.Atan2(y, x);
